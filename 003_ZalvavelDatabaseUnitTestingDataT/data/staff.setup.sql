@@ -1,0 +1,1 @@
+INSERT INTO Staff (Id, LastName, FirstName) VALUES (1, 'Bloggs', 'Joe');
