@@ -17,4 +17,4 @@ as_postgres() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -tAc "$1"; }
   as_postgres "CREATE DATABASE staffdb OWNER staff"
 
 PGPASSWORD=staff psql -v ON_ERROR_STOP=1 -q -h localhost -U staff -d staffdb \
-  -f 002_ZalvavelDatabaseUnitTestingCore/schema.sql
+  -f Zalvavel.DatabaseUnitTesting.Core/schema.sql
