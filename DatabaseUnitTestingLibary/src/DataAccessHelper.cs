@@ -45,7 +45,7 @@ namespace DatabaseUnitTestingLibary
 			IDbCommand cmd = connection.CreateCommand();
 			cmd.CommandText = sql;
 			cmd.CommandType = CommandType.Text;
-			return (int)cmd.ExecuteNonQuery();
+			return cmd.ExecuteNonQuery();
 		}
 
 		private void CreateConnection()

@@ -6,7 +6,6 @@ namespace Zalvavel.DatabaseUnitTesting.Core.data
 
         static DbConnectionProviderFactory()
         {
-            connectionProvider = null;
             // Builds the configured default when the class is first used, so a missing "staffdb"
             // entry fails there.
             connectionProvider = new DbConnectionProvider();
