@@ -89,10 +89,10 @@ namespace DatabaseUnitTestingLibary
 
 		private void RunTeardownDataScripts()
 		{
-			string setupDataScriptDir = ConfigurationManager.AppSettings["data-scripts-directory"];
+			string teardownDataScriptDir = ConfigurationManager.AppSettings["data-scripts-directory"];
 			string[] teardownFiles = new string[TeardownDataScriptFiles.Length];
 			for (int i = 0; i < TeardownDataScriptFiles.Length; i++)
-				teardownFiles[i] = Path.Combine(setupDataScriptDir, TeardownDataScriptFiles[i]) + ".teardown.sql";
+				teardownFiles[i] = Path.Combine(teardownDataScriptDir, TeardownDataScriptFiles[i]) + ".teardown.sql";
 
 			if (teardownFiles.Length > 0)
 			{
