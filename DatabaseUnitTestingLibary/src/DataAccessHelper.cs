@@ -1,18 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 
 namespace DatabaseUnitTestingLibary
 {
 	/// <summary>
-	/// Opens a new connection on every call and keeps only the latest one, so Dispose closes just
-	/// the most recent connection.
+	/// Opens a new connection on every call and keeps each one, so Dispose closes every connection
+	/// opened since the last Dispose.
 	/// </summary>
 	public class DataAccessHelper: IDisposable
 	{
 		private string connectionString = string.Empty;
 		private DbProviderFactory factory = null;
 		private IDbConnection connection = null;
+		private readonly List<IDbConnection> connections = new List<IDbConnection>();
 
 		public DataAccessHelper( string connectionString, DbProviderFactory DBFactory)
 		{
@@ -35,8 +37,9 @@ namespace DatabaseUnitTestingLibary
 			IDbCommand cmd = connection.CreateCommand();
 			cmd.CommandText = sql;
 			cmd.CommandType = CommandType.Text;
-			// A database NULL comes back as DBNull, so the cast fails unless T can hold DBNull.
-			return (T)cmd.ExecuteScalar();
+			// A database NULL comes back as DBNull, which gives default(T) unless T can hold DBNull.
+			object result = cmd.ExecuteScalar();
+			return result is DBNull && !(result is T) ? default(T) : (T)result;
 		}
 
 		public int ExecuteNonQuery(string sql)
@@ -50,19 +53,24 @@ namespace DatabaseUnitTestingLibary
 
 		private void CreateConnection()
 		{
-			// Replaces any earlier connection without closing it.
+			// Keeps any earlier connection open, for a reader it may still serve, until Dispose.
 			this.connection = this.factory.CreateConnection();
+			this.connections.Add(this.connection);
 			this.connection.ConnectionString = this.connectionString;
 			connection.Open();
 		}
 
 		public void Dispose()
 		{
-			if (this.connection != null && this.connection.State != ConnectionState.Closed)
+			foreach (IDbConnection openConnection in this.connections)
 			{
-				// Close the connections
-				this.connection.Dispose();
+				if (openConnection.State != ConnectionState.Closed)
+				{
+					// Close the connections
+					openConnection.Dispose();
+				}
 			}
+			this.connections.Clear();
 		}
 	}
 }
